@@ -8,6 +8,7 @@ using System.IO;
 
 namespace RalvaRix.BubbleLevelSet
 {
+    [BepInPlugin("RalvaRix.BubbleLevelSet", "BubbleLevelSet", "1.0.0")]
     public class BubbleLevelSetPlugin : BaseUnityPlugin
     {
         static readonly string BasePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
@@ -23,7 +24,7 @@ namespace RalvaRix.BubbleLevelSet
 
         private void LoadAssets()
         {
-            Harmony.CreateAndPatchAll(Assembly.GetExecutingAssembly(), "RalvaRix.BubbleLevelSet");
+            new Harmony("RalvaRix.BubbleLevelSet").PatchAll(Assembly.GetExecutingAssembly());
             OtherLoader.OtherLoader.RegisterDirectLoad(BasePath, "RalvaRix.BubbleLevelSet", "", "", "fenrerio-bubblelevel", "");
         }
 
