@@ -111,7 +111,6 @@ namespace RalvaRix.BubbleLevelSet
             float ang_base, ang_roll;
 
 
-            Vector3 bub_euler = level_bubble.transform.eulerAngles;
 
             ang_base = level_bubble.transform.localEulerAngles.y;
 
@@ -194,7 +193,6 @@ namespace RalvaRix.BubbleLevelSet
             float ang_base, ang_roll, position_err;
 
 
-            Vector3 bub_euler = level_bubble.transform.eulerAngles;
 
             ang_base = level_bubble.transform.eulerAngles.z - 180f;
             position_err = level_bubble.transform.localPosition.x - 0.000215f;
