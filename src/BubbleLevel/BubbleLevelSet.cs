@@ -137,9 +137,7 @@ namespace RalvaRix.BubbleLevelSet
 
             ang_base = -ang_base;
 
-            float speed_f = 3f * ang_roll - ang_base;
-
-            float speed_c = speed_f;
+            float speed_c = 3f * ang_roll - ang_base;
 
 
 
@@ -220,10 +218,7 @@ namespace RalvaRix.BubbleLevelSet
 
             ang_base = -ang_base;
 
-            float speed_f, speed_c;
-            speed_f = 4f * ang_roll - ang_base;
-
-            speed_c = speed_f;
+            float speed_c = 4f * ang_roll - ang_base;
             
             if ((position_err > 0.000032f) && (speed_c > 0))
                 speed_c *= ((0.34f * 0.0001f) - position_err) * 20000f;
